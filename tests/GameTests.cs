@@ -101,7 +101,7 @@ public class GameTests
     [Fact]
     public void FishStopsAtFloorAndCannotStartJumpAboveTwelve()
     {
-        var fish = Fish(0, -9, gravity: 1);
+        var fish = Fish(0, 0, gravity: 1);
         fish.transform.position = new Vector3(0, -9, 4);
         Run(1);
         Assert.Equal(0, fish.vy);
@@ -311,7 +311,7 @@ public class GameTests
         audio.overWaterAmbience = audio.seagullAmbience = audio.underWaterAmbience = new AudioClip();
         audio.seagullAmbienceVolume = 0.5f;
         audio.bubbleSpawnProbability = 1;
-        var sources = fish.gameObject.components.OfType<AudioSource>().ToArray();
+        var speaker = fish.GetComponent<AudioSource>();
         Run(1);
         var ambience = fish.gameObject.components.OfType<AudioSource>().Skip(1).ToArray();
         Assert.Equal(3, ambience.Length);
@@ -320,6 +320,6 @@ public class GameTests
         Run(1);
         Assert.Equal(new[] { 0f, 0, 1 }, ambience.Select(source => source.volume));
         Run(1);
-        Assert.Equal(new[] { outOf, into, bubble }, sources.Single().played);
+        Assert.Equal(new[] { outOf, into, bubble }, speaker.played);
     }
 }
