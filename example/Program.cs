@@ -81,9 +81,9 @@ static class Program
         var plankton = Prefab("Plankton", "Pickup", 1, 6);
         plankton.AddComponent<Plankton>();
         var obstacles = new GameObject("Obstacles").AddComponent<ObstacleController>();
-        obstacles.obstacles = new List<GameObject> { Prefab("Rock", "Obstacle", 1, 6), plankton, Prefab("Seagull", "Seagull", 1, 6) };
+        obstacles.obstacles = new List<GameObject> { Prefab("Rock", "Obstacle", 1, 8), plankton, Prefab("Seagull", "Seagull", 1, 2) };
         obstacles.speed = 6;
-        obstacles.xPos = 12;
+        obstacles.xPos = 4;
         obstacles.yPos = 3;
         obstacles.nextObjectSpawn = 45;
 
