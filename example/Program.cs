@@ -31,7 +31,7 @@ static class Program
         Thing("Water", "Water", 100, 20).transform.position = new Vector3(0, -7);
         Thing("Sky", "Sky", 100, 20).transform.position = new Vector3(0, 13);
 
-        var fish = Thing("Fish", "Player", 1, 1);
+        var fish = Thing("Fish", "Player", 1, 0.1f);
         fish.transform.position = new Vector3(0, 1);
         var speaker = fish.AddComponent<AudioSource>();
         fish.AddComponent<Animator>();
