@@ -27,11 +27,17 @@ public class ObstacleController : MonoBehaviour
             CreateSpawnObject();
         }
 
-        for (var i=0; i<activeObstacles.Count; i++)
+        // Iterates backwards so RemoveAt does not skip the next obstacle.
+        for (var i=activeObstacles.Count-1; i>=0; i--)
         {
             var obstacle = activeObstacles[i];
             // Translate moves in local space, so a rotated obstacle drifts along its own x axis.
             obstacle.transform.Translate(new Vector3(-speed * Time.deltaTime, 0, 0));
+            if (obstacle.transform.position.x < -20)
+            {
+                Destroy(obstacle);
+                activeObstacles.RemoveAt(i);
+            }
         }
     }
 

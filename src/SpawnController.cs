@@ -21,13 +21,13 @@ public class SpawnController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The gap is re-rolled after each spawn; int Random.Range excludes nextMax. Ticks keep
-        // counting, so at ticks 20 a new gap of 7 spawns at 21, one frame later. A gap of 0 makes
-        // the modulo throw.
+        // The gap is re-rolled after each spawn; int Random.Range excludes nextMax. Ticks restart
+        // at each spawn, so the next one comes a full gap later. A gap of 0 makes the modulo throw.
         if ((ticks += 1) % nextObjectSpawn == 0)
         {
             this.CreateSpawnObject();
             this.nextObjectSpawn = Random.Range(this.nextMin, this.nextMax);
+            ticks = 0;
         }
     }
 

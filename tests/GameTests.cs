@@ -253,6 +253,16 @@ public class GameTests
         Run(3);
         Assert.Equal(2, controller.activeObstacles.Count);
         AssertAt(10, -2, first);
+
+        Engine.Reset();
+        var leaving = new GameObject().AddComponent<ObstacleController>();
+        leaving.obstacles = new() { Prefab("Obstacle") };
+        leaving.nextObjectSpawn = 1;
+        leaving.xPos = -19.5f;
+        leaving.speed = 60;
+        Run(1);
+        Assert.Empty(leaving.activeObstacles);
+        Assert.Single(Engine.objects);
     }
 
     [Fact]
@@ -272,7 +282,9 @@ public class GameTests
         Assert.Equal(30, spawned.transform.position.x);
         Assert.InRange(spawned.transform.position.y, 1, 3);
         Assert.Equal(5, spawner.nextObjectSpawn);
-        Run(3);
+        Run(4);
+        Assert.Single(spawner.activeObstacles);
+        Run(1);
         Assert.Equal(2, spawner.activeObstacles.Count);
     }
 
