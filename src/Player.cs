@@ -81,7 +81,7 @@ public class Player : MonoBehaviour
         // Runs every frame while x < -12; it only sets the text.
         if (transform.position.x < -12)
         {
-            this.GameOver();
+            GameOver();
         }
     }
 
@@ -134,7 +134,7 @@ public class Player : MonoBehaviour
         {
             // Deactivating the pickup keeps it from scoring twice.
             other.gameObject.SetActive(false);
-            this.PickupObject();
+            PickupObject();
         } else if (other.gameObject.CompareTag("Seagull"))
         {
             seagull = other.gameObject;

@@ -25,8 +25,8 @@ public class SpawnController : MonoBehaviour
         // at each spawn, so the next one comes a full gap later. A gap of 0 makes the modulo throw.
         if ((ticks += 1) % nextObjectSpawn == 0)
         {
-            this.CreateSpawnObject();
-            this.nextObjectSpawn = Random.Range(this.nextMin, this.nextMax);
+            CreateSpawnObject();
+            nextObjectSpawn = Random.Range(nextMin, nextMax);
             ticks = 0;
         }
     }
